@@ -27,7 +27,7 @@ public class QuitAppScript : MonoBehaviour
     {
         // Clears the loading flag so the back key works again after a scene load; Update ignores
         // Escape while it is non-zero.
-        LoadingBarScript.loadingInProgress = 0;
+        GameModeScript.loadingInProgress = 0;
     }
     public void OnYesClicked()
     {
@@ -101,7 +101,7 @@ public class QuitAppScript : MonoBehaviour
     void Update()
     {
         // Escape is ignored while a load is in progress.
-        if (Input.GetKeyDown(KeyCode.Escape) && LoadingBarScript.loadingInProgress == 0)
+        if (Input.GetKeyDown(KeyCode.Escape) && GameModeScript.loadingInProgress == 0)
         {
             if (Application.loadedLevelName.Equals("MainMenu"))
             {

@@ -90,6 +90,8 @@ public class GameModeScript : MonoBehaviour {
     public void OnSuburbClick()
     {
         locationCount = 1;
+        loadingImage.SetActive(true);
+        StartCoroutine (LoadLevelwithBar (3));
     }
 
     public void OnSnowyClick()
@@ -115,6 +117,8 @@ public class GameModeScript : MonoBehaviour {
     public void OnDesertClick()
     {
         locationCount = 2;
+        loadingImage.SetActive(true);
+        StartCoroutine (LoadLevelwithBar (3));
     }
 
     public void OnNightClick()

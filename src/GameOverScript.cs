@@ -118,6 +118,7 @@ public class GameOverScript : MonoBehaviour {
 
 	public void onGarageClicked()
     {
+        Application.LoadLevel("Garage");
         ResetGUI();
 	}
     public void onMainMenuClicked()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty behaviour; Start and Update do nothing, so attaching it has no effect.
+/// The main menu's own script: its Play button loads the garage.
 /// </summary>
 public class QuitAppMainMenuScript : MonoBehaviour
 {
@@ -18,5 +18,8 @@ public class QuitAppMainMenuScript : MonoBehaviour
 
     }
 
-
+    public void OnPlayClick()
+    {
+        Application.LoadLevel("Garage");
+    }
 }

@@ -440,10 +440,6 @@ public class CarAccelScript: MonoBehaviour {
     }
 
     void GameOverCode(){
-		// The high score is saved before the game-over panel and ad are shown, so leaving through
-		// the ad still keeps the score.
-		PlayerPrefs.SetInt("HighScore", (int)GameOverScript.highScore);
-		PlayerPrefs.Save();
 		GOPanel.SetActive(true);
 		GOPanelIsActive = true;
 		ShowAds();

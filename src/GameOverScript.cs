@@ -71,10 +71,11 @@ public class GameOverScript : MonoBehaviour {
 			// and 2 gives 620.
 			totalScore = scoreText + (overtakeCount*20) + (highSpeedOvertakeCount*30);
             
-            // Only the message changes; the new high score is not written back to prefs here.
+            // A new high score is saved at once, with the cash below.
             if(oldScore < (int)totalScore)
 			{
                 highScore = totalScore;
+                PlayerPrefs.SetInt("HighScore", (int)totalScore);
 				text1.text = "YOUR SCORE :   "+highScore + "   HIGHSCORE !!" ;
 			}
 			else

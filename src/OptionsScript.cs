@@ -18,20 +18,20 @@ public class OptionsScript : MonoBehaviour
 		{
 			// overrideSprite replaces the shown image and leaves the button's own sprite
 			// unchanged.
-			music.image.overrideSprite = on;
+			music.image.overrideSprite = off;
 		}
 		else if(PlayerPrefs.GetInt("MusicOn") == 0)
 		{
-			music.image.overrideSprite = off;
+			music.image.overrideSprite = on;
 		}
 		//Set sprite on sound button
 		if(PlayerPrefs.GetInt("SoundOn") == 1)
 		{
-			sound.image.overrideSprite = on;
+			sound.image.overrideSprite = off;
 		}
 		else if(PlayerPrefs.GetInt("SoundOn") == 0)
 		{
-			sound.image.overrideSprite = off;
+			sound.image.overrideSprite = on;
 		}
 	}
 

@@ -322,8 +322,8 @@ public class GarageScript : MonoBehaviour
 			car4.SetActive (true);
 			car5.SetActive (false);
 			GarageTextScript.speed = 20;
-			GarageTextScript.handeling = 20;
-			GarageTextScript.breaking = 20;
+			GarageTextScript.handeling = 25;
+			GarageTextScript.breaking = 25;
 			color_count = 42;
 			if ((int)purchasedCarColorArray.GetValue (3) == 44) 
 			{

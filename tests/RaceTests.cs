@@ -131,8 +131,8 @@ public class RaceTests : Play
 		Assert.True(Car("obst1").transform.position.z > near);
 		Click("SBHScript.OnBreakUp");
 
-		Until(() => Obstacle_Control.overtakeCount == 1);
-		Assert.Null(Car("obst1"));
+		Until(() => Car("obst1") == null);
+		Assert.Equal(1, Obstacle_Control.overtakeCount);
 		Assert.True(Car("obst5").transform.position.z > 100);
 		Assert.Equal(1.2f, Car("obst5").transform.position.x);
 		Assert.Equal(0, Obstacle_Control.highSpeedOvertakeCount);

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public enum KeyCode { Escape }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Time
 	{
@@ -56,7 +56,7 @@ namespace UnityEngine
 		{
 			pending.Clear();
 			down.Clear();
-			acceleration = Vector3.zero;
+			acceleration = new Vector3();
 		}
 	}
 

@@ -123,7 +123,8 @@ namespace UnityEngine
 		internal GameObject Copy(Transform parent)
 		{
 			GameObject copy = new GameObject(parent == null ? name + "(Clone)" : name);
-			copy.active = active;
+			// Inactive while it is put together, so that it wakes once, whole, in Instantiate.
+			copy.active = false;
 			copy.tag = tag;
 			copy.transform.parent = parent;
 			copy.transform.localPosition = transform.localPosition;
@@ -132,6 +133,7 @@ namespace UnityEngine
 				if (!(c is Transform)) copy.Attach(c.Clone());
 			foreach (Transform child in transform.children.ToArray())
 				child.gameObject.Copy(copy.transform);
+			copy.active = active;
 			return copy;
 		}
 

@@ -172,10 +172,9 @@ public class QuitAppScript : MonoBehaviour
 
                 quitPanel.SetActive(true);
 
+                // In a race audio is paused behind the quit prompt; Yes and Exit undo it.
+                AudioListener.pause = true;
             }
-
-            // Audio is paused on every handled Escape press, menu or race.
-            AudioListener.pause = true;
         }
 
       

@@ -101,6 +101,17 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void Back_key_on_the_menu_leaves_the_sound_on_for_the_race()
+	{
+		Frames(1);
+		Do("open InfoPanel", "key Escape", "frames 1");
+		Assert.False(Shown("InfoPanel"));
+		Race();
+		Do("click SBHScript.OnHornDown", "frames 5", "click SBHScript.OnHornUp");
+		Assert.True(Heard("sounds horn"));
+	}
+
+	[Fact]
 	public void Play_leads_from_the_main_menu_to_the_garage()
 	{
 		ToGarage();

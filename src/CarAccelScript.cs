@@ -456,9 +456,8 @@ public class CarAccelScript: MonoBehaviour {
     }
 
     void RepositionGO(){
-    	// Stops the FlashObstacle repeat. Without arguments it cancels every Invoke on this
-    	// behaviour, including any pending ShowInfo or DisableInfo.
-    	CancelInvoke();
+    	// Stops the FlashObstacle repeat only, so a pending DisableInfo still hides the hint.
+    	CancelInvoke("FlashObstacle");
     	if(collidedObstacle_withBreak != null){
     		collidedObstacle_withBreak.SetActive(true);
     		Vector3 pos = collidedObstacle_withBreak.transform.position;

@@ -215,10 +215,10 @@ namespace UnityEngine
 			timers.Add(new Timer { owner = owner, method = method, due = Time.time + delay, repeat = repeat });
 		}
 
-		internal static void CancelTimers(MonoBehaviour owner)
+		internal static void CancelTimers(MonoBehaviour owner, string method)
 		{
 			foreach (Timer t in timers)
-				if (t.owner == owner) t.cancelled = true;
+				if (t.owner == owner && t.method == method) t.cancelled = true;
 		}
 
 		// The plain contact test: active objects with a Rigidbody touch when they are closer than a

@@ -217,7 +217,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Engine.AddTimer(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddTimer(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelTimers(this); }
+		public void CancelInvoke(string methodName) { Engine.CancelTimers(this, methodName); }
 	}
 
 	public class Transform : Component

@@ -56,6 +56,21 @@ public class CrashTests : Play
 	}
 
 	[Fact]
+	public void Brake_hint_still_goes_six_seconds_after_it_shows_when_a_car_is_hit_with_the_brake_held()
+	{
+		Race();
+		Do("tilt -1");
+		Click("SBHScript.OnSpeedDown");
+		Until(() => Shown("BreakInfoImage"));
+		float shownAt = Time.time;
+		Until(() => Position("Obstacle1(Clone)").z < 2);
+		Do("click SBHScript.OnBreakDown", "tilt 1");
+		Until(() => !Shown("Obstacle1(Clone)"));
+		Until(() => !Shown("BreakInfoImage"));
+		Assert.InRange(Time.time - shownAt, 5.9f, 6.1f);
+	}
+
+	[Fact]
 	public void Continue_by_video_resumes_with_the_crashed_car_moved_away_and_a_new_countdown()
 	{
 		Race();

@@ -136,6 +136,9 @@ public class GameOverScript : MonoBehaviour {
         LevelTextScript.scoreText=0;
         CarAccelScript.collisionOccure = false;
         CarAccelScript.GOPanelIsActive = false;
+        CarAccelScript.freezePlayer = false;
+        // Released so the old race's GameControl does not write its score back before the load.
+        SBHScript.speedButtonPressed = false;
         Time.timeScale = 1;
         GOPanel.SetActive(false);
     }

@@ -42,8 +42,19 @@ public class QuitAppScript : MonoBehaviour
         else
         {
             // Undo the pause before loading, otherwise the menu would start frozen and silent.
+            // The race statics survive the load, so they are reset for the next race here too;
+            // releasing speed stops this race's last frame from writing its score back.
             Time.timeScale = 1;
             AudioListener.pause = false;
+            GameControl.visibleSpeed = 1;
+            LevelTextScript.distanceText = 0;
+            LevelTextScript.scoreText = 0;
+            Obstacle_Control.overtakeCount = 0;
+            Obstacle_Control.highSpeedOvertakeCount = 0;
+            CarAccelScript.collisionOccure = false;
+            CarAccelScript.GOPanelIsActive = false;
+            CarAccelScript.freezePlayer = false;
+            SBHScript.speedButtonPressed = false;
             Application.LoadLevel("MainMenu");
         }
     }

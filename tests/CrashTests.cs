@@ -137,6 +137,7 @@ public class CrashTests : Play
 		Assert.False(Shown("GameOverPanel"));
 		Frames(211);
 		Assert.Equal("SPEED : 20 KMH", TextOf("SpeedText"));
+		Assert.Equal("SCORE : 0", TextOf("ScoreText"));
 		DriveIntoTraffic();
 		Frames(210);
 		Click("GameOverScript.onGarageClicked");
@@ -155,6 +156,17 @@ public class CrashTests : Play
 		int cash = Pref("CashCount");
 		GameObject.Find("MenuScripts").GetComponent<CashScript>().UpdateCash();
 		Assert.Equal(cash + (int)GameOverScript.scoreText, Pref("CashCount"));
+	}
+
+	[Fact]
+	public void After_a_crash_and_Play_again_tilt_steers_as_soon_as_GO_ends()
+	{
+		Race();
+		DriveIntoTraffic();
+		Frames(210);
+		Click("GameOverScript.onPlayAgainClicked");
+		Do("tilt 1", "frames 250");
+		Assert.Equal(4.4f, Position("PlayerCar").x);
 	}
 
 	[Fact]

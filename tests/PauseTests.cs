@@ -74,4 +74,41 @@ public class PauseTests : Play
 		Assert.Equal("MainMenu", Scene);
 		Assert.Equal(1, Time.timeScale);
 	}
+
+	[Fact]
+	public void A_race_entered_after_Yes_starts_anew_at_20_with_no_score_or_overtakes_carried()
+	{
+		Race();
+		Do("tilt -1");
+		Click("SBHScript.OnSpeedDown");
+		Until(() => Obstacle_Control.overtakeCount > 0);
+		Do("key Escape", "frames 1");
+		Click("QuitAppScript.OnYesClicked");
+		Race();
+		Assert.Equal("SPEED : 20 KMH", TextOf("SpeedText"));
+		Assert.Equal("SCORE : 0", TextOf("ScoreText"));
+		Assert.Equal(0, Obstacle_Control.overtakeCount);
+	}
+
+	[Fact]
+	public void After_Yes_from_a_game_over_the_next_race_drives_and_steers_and_Exit_brings_no_old_game_over()
+	{
+		Race();
+		Do("network off");
+		DriveIntoTraffic();
+		Frames(1);
+		Assert.True(Shown("GameOverPanel"));
+		Do("key Escape", "frames 1");
+		Click("QuitAppScript.OnYesClicked");
+		Race();
+		int cash = Pref("CashCount");
+		Do("key Escape", "frames 1");
+		Click("QuitAppScript.OnExitClicked");
+		Assert.False(Shown("GameOverPanel"));
+		Assert.Equal(cash, Pref("CashCount"));
+		float road = Position("Road1").z;
+		Do("tilt 1", "frames 60");
+		Assert.True(Position("Road1").z < road);
+		Assert.Equal(4.4f, Position("PlayerCar").x);
+	}
 }

@@ -25,6 +25,8 @@ public class GameControl: MonoBehaviour {
 	public static double currentSpeed;
 	private int score = 0;
 	public GameObject cube;
+	// Each clip plays once when its button goes down, not again every frame while it is held.
+	private bool breakSounded = false, hornSounded = false;
 	
 	void Start () {
 		visibleSurface = gameObject.name;
@@ -50,15 +52,20 @@ public class GameControl: MonoBehaviour {
 			}else{
 				visibleSpeed = visibleSpeed;
 			}
-			if(breakClip != null && PlayerPrefs.GetInt("SoundOn") == 0) 
+			if(!breakSounded && breakClip != null && PlayerPrefs.GetInt("SoundOn") == 0) 
 				audio.PlayOneShot(breakClip,1);
+			breakSounded = true;
 			cube.SetActive(true);
 		}else{
+			breakSounded = false;
 			cube.SetActive(false);
 		}
 		if(SBHScript.hornButtonPressed){
-			if(PlayerPrefs.GetInt("SoundOn") == 0) 
+			if(!hornSounded && PlayerPrefs.GetInt("SoundOn") == 0) 
 				audio.PlayOneShot(hornClip,1);
+			hornSounded = true;
+		}else{
+			hornSounded = false;
 		}
 		// Coasting adds a second deceleration step this frame, so it slows at 0.002 per frame.
 		if(!SBHScript.speedButtonPressed && !SBHScript.breakButtonPressed && visibleSpeed > grndMinSpeed){

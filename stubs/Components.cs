@@ -74,7 +74,8 @@ namespace UnityEngine
 	}
 
 	// Writes what is heard: a change of state of a source, and a one-shot sound unless the same
-	// clip also sounded the frame before (held buttons play theirs every frame).
+	// clip also sounded the frame before; a clip shot again every frame is written once more, as
+	// copies stacking over each other.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -83,6 +84,7 @@ namespace UnityEngine
 		public int priority = 128;
 		public bool isPlaying { get; private set; }
 		readonly Dictionary<AudioClip, int> lastShot = new Dictionary<AudioClip, int>();
+		readonly HashSet<AudioClip> stacking = new HashSet<AudioClip>();
 
 		public void Play()
 		{
@@ -106,7 +108,12 @@ namespace UnityEngine
 		{
 			if (shot == null || AudioListener.pause) return;
 			int last;
-			if (!lastShot.TryGetValue(shot, out last) || last < Time.frameCount - 1) Say("sounds", shot);
+			if (!lastShot.TryGetValue(shot, out last) || last < Time.frameCount - 1)
+			{
+				Say("sounds", shot);
+				stacking.Remove(shot);
+			}
+			else if (stacking.Add(shot)) Say("stacks copies of", shot);
 			lastShot[shot] = Time.frameCount;
 		}
 

@@ -86,7 +86,8 @@ public class RaceTests : Play
 		Assert.Equal(4, GameObject.Find("HeadlightRight").GetComponent<Light>().intensity);
 		Click("SBHScript.OnHornDown");
 		Assert.Equal(8, GameObject.Find("HeadlightRight").GetComponent<Light>().intensity);
-		Assert.True(Heard("sounds horn"));
+		Frames(10);
+		Assert.Single(log, l => l.Contains("horn"));
 		Click("SBHScript.OnHornUp");
 		Assert.Equal(4, GameObject.Find("HeadlightLeft").GetComponent<Light>().intensity);
 
@@ -96,7 +97,9 @@ public class RaceTests : Play
 		Frames(10);
 		Assert.True(Number(TextOf("SpeedText")) < speed - 5);
 		Assert.True(Shown("BrakeLights"));
-		Assert.True(Heard("sounds brake"));
+		Assert.Single(log, l => l.Contains("brake"));
+		Do("click SBHScript.OnBreakUp", "frames 1", "click SBHScript.OnBreakDown", "frames 1");
+		Assert.Equal(2, log.FindAll(l => l.Contains("sounds brake")).Count);
 	}
 
 	[Fact]

@@ -18,11 +18,11 @@ public class HomePressScript : MonoBehaviour
 
 	/// <summary>
 	/// When the app is suspended, the race freezes behind the pause panel, unless the V4VC ad flow
-	/// is running or an end, quit or offer panel is already showing.
+	/// is running or an end, quit or offer panel is already showing. Resuming leaves it as it is.
 	/// </summary>
 	void OnApplicationPause(bool pauseStatus)
 	{
-		if (!PlayUnityAdsScript.playV4VCPressed) 
+		if (pauseStatus && !PlayUnityAdsScript.playV4VCPressed) 
 		{
 			if (gameOverPanel.activeInHierarchy) 
 			{

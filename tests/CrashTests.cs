@@ -79,9 +79,12 @@ public class CrashTests : Play
 		Click("PlayUnityAdsScript.ShowVideoAd");
 		Assert.Contains("[ads] video played", log);
 		Assert.False(Shown("OfferV4VCPanel"));
+		Do("suspend");
 		Frames(30);
 		Assert.False(Shown("CountDownPanel"));
 		Frames(40);
+		Do("resume");
+		Assert.False(Shown("PausePanel"));
 		Assert.Equal("3", TextOf("CountDownText"));
 		Assert.True(Position("Obstacle1(Clone)").z > 140);
 		Assert.Equal(0, Time.timeScale);

@@ -477,7 +477,8 @@ public class CarAccelScript: MonoBehaviour {
 
     private void OnEnable()
 	{
-		// Handlers only log. They are added again on every enable and never removed.
+		// These handlers only log. They are added again on every enable and never removed; the two
+		// named ones below are removed in OnDisable.
 		AdMobPlugin.AdClosed += delegate {
 			print("AdClosed");
 		};
@@ -505,6 +506,12 @@ public class CarAccelScript: MonoBehaviour {
 
 		AdMobPlugin.AdLoaded += HandleAdLoaded;
 		AdMobPlugin.InterstitialLoaded += HandleInterstitialLoaded;
+	}
+
+	private void OnDisable()
+	{
+		AdMobPlugin.AdLoaded -= HandleAdLoaded;
+		AdMobPlugin.InterstitialLoaded -= HandleInterstitialLoaded;
 	}
 
 	private void HandleAdLoaded()

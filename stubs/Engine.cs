@@ -145,6 +145,20 @@ namespace UnityEngine
 						if (c is MonoBehaviour) Wake((MonoBehaviour)c);
 		}
 
+		// OnDisable for the enabled, awoken behaviours of an active object that is about to be
+		// deactivated or destroyed, and of its active children.
+		internal static void Deactivating(GameObject go)
+		{
+			if (!go.activeInHierarchy) return;
+			foreach (Transform t in go.transform.Tree())
+				if (t.gameObject.activeInHierarchy)
+					foreach (Component c in t.gameObject.components.ToArray())
+					{
+						MonoBehaviour b = c as MonoBehaviour;
+						if (b != null && b.awoken && b.enabled && !b.Dead) Send(b, "OnDisable");
+					}
+		}
+
 		internal static void Wake(MonoBehaviour b)
 		{
 			if (building || b.Dead) return;

@@ -77,6 +77,7 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			bool was = activeInHierarchy;
+			if (!value) Engine.Deactivating(this);
 			active = value;
 			if (!was && activeInHierarchy) Engine.Activated(this);
 		}
@@ -139,6 +140,7 @@ namespace UnityEngine
 
 		internal void DestroyTree()
 		{
+			Engine.Deactivating(this);
 			destroyed = true;
 			Engine.objects.Remove(this);
 			foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyTree();
@@ -184,6 +186,7 @@ namespace UnityEngine
 				isEnabled = value;
 				MonoBehaviour b = this as MonoBehaviour;
 				if (!was && value && b != null && b.awoken && gameObject.activeInHierarchy) Engine.Send(b, "OnEnable");
+				if (was && !value && b != null && b.awoken && gameObject.activeInHierarchy) Engine.Send(b, "OnDisable");
 			}
 		}
 	}

@@ -138,25 +138,27 @@ namespace UnityEngine
 		// its active children.
 		internal static void Activated(GameObject go)
 		{
-			if (building || !go.activeInHierarchy) return;
-			foreach (Transform t in go.transform.Tree())
-				if (t.gameObject.activeInHierarchy)
-					foreach (Component c in t.gameObject.components.ToArray())
-						if (c is MonoBehaviour) Wake((MonoBehaviour)c);
+			if (building) return;
+			foreach (MonoBehaviour b in ActiveTree(go)) Wake(b);
 		}
 
 		// OnDisable for the enabled, awoken behaviours of an active object that is about to be
 		// deactivated or destroyed, and of its active children.
 		internal static void Deactivating(GameObject go)
 		{
-			if (!go.activeInHierarchy) return;
+			foreach (MonoBehaviour b in ActiveTree(go))
+				if (b.awoken && b.enabled && !b.Dead) Send(b, "OnDisable");
+		}
+
+		// The behaviours of an active object and of its active children, each object's taken as it
+		// is reached.
+		static IEnumerable<MonoBehaviour> ActiveTree(GameObject go)
+		{
+			if (!go.activeInHierarchy) yield break;
 			foreach (Transform t in go.transform.Tree())
 				if (t.gameObject.activeInHierarchy)
-					foreach (Component c in t.gameObject.components.ToArray())
-					{
-						MonoBehaviour b = c as MonoBehaviour;
-						if (b != null && b.awoken && b.enabled && !b.Dead) Send(b, "OnDisable");
-					}
+					foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToArray())
+						yield return b;
 		}
 
 		internal static void Wake(MonoBehaviour b)

@@ -185,8 +185,7 @@ namespace UnityEngine
 				bool was = isEnabled;
 				isEnabled = value;
 				MonoBehaviour b = this as MonoBehaviour;
-				if (!was && value && b != null && b.awoken && gameObject.activeInHierarchy) Engine.Send(b, "OnEnable");
-				if (was && !value && b != null && b.awoken && gameObject.activeInHierarchy) Engine.Send(b, "OnDisable");
+				if (was != value && b != null && b.awoken && gameObject.activeInHierarchy) Engine.Send(b, value ? "OnEnable" : "OnDisable");
 			}
 		}
 	}

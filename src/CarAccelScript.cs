@@ -94,7 +94,7 @@ public class CarAccelScript: MonoBehaviour {
 		// Garage code: the tens digit picks the car (1-4) and the units digit picks the colour
 		// (1-6). The code 99 picks car5 and leaves its texture unchanged. Any other value leaves
 		// every car's active state as set in the scene.
-		selectedCarColorNo = GarageScript.color_count;
+		selectedCarColorNo = GarageScript.selectedCarColorNo;
 		// A SoundOn value of 0 means sound is on; the same check is used throughout.
 		if (PlayerPrefs.GetInt("SoundOn") == 0){
 			skidSource = SetUpEngineAudioSource(skiddingClip);

@@ -46,7 +46,7 @@ public class GarageScript : MonoBehaviour
 	public Texture c4_blk_texture;
 
 	public int selectedCarNo = 1;
-	public static int color_count;
+	public static int selectedCarColorNo;
 	public GameObject buyCashPanel;
 	public GameObject colorPanel;
 	public GameObject blueLockButton;
@@ -71,7 +71,7 @@ public class GarageScript : MonoBehaviour
 		purchasedCarColorArray= PlayerPrefsX.GetIntArray ("PurchasedCarColorArray");
 		// Colour codes are car number times ten plus colour: 1 red, 2 yellow, 3 green, 4 blue, 5
 		// black, 6 purple. For example, 11 is car 1 in red and 45 is car 4 in black.
-		color_count = 11;
+		selectedCarColorNo = 11;
 		// An empty array means nothing has been saved yet. Twelve zeros stand for "no colour
 		// bought", so every lock check below stays in range.
 		if(purchasedCarColorArray.Length==0)
@@ -154,11 +154,11 @@ public class GarageScript : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// color_count is static, so the chosen car and colour code survive the scene load.
+	/// selectedCarColorNo is static, so the chosen car and colour code survive the scene load.
 	/// </summary>
 	public void OnPlayClick()
 	{
-		Debug.Log ("SELECTEDCARCOLORNO iN gaRAGE== " + color_count);
+		Debug.Log ("SELECTEDCARCOLORNO iN gaRAGE== " + selectedCarColorNo);
 		//go to game level
 		Application.LoadLevel("GameMode");
 	}
@@ -208,7 +208,7 @@ public class GarageScript : MonoBehaviour
 			{
 				pLock.enabled = true;
 			}
-			color_count = 23;
+			selectedCarColorNo = 23;
 		}
 		else if(selectedCarNo == 2)
 		{
@@ -245,7 +245,7 @@ public class GarageScript : MonoBehaviour
 			{
 				pLock.enabled = true;
 			}
-			color_count = 32;
+			selectedCarColorNo = 32;
 		}
 		else if(selectedCarNo == 3)
 		{
@@ -282,7 +282,7 @@ public class GarageScript : MonoBehaviour
 			{
 				pLock.enabled = true;
 			}
-			color_count = 42;
+			selectedCarColorNo = 42;
 		}
 		else if(selectedCarNo == 4)
 		{
@@ -296,7 +296,7 @@ public class GarageScript : MonoBehaviour
 			GarageTextScript.handeling = 25;
 			GarageTextScript.breaking = 25;
 			// 99 marks car 5, which uses no colour code from the table.
-			color_count = 99;
+			selectedCarColorNo = 99;
 			// Red on Next marks the last car.
 			Image nxtb =nextButton.GetComponent<Image>();
 			nxtb.color = Color.red;
@@ -324,7 +324,7 @@ public class GarageScript : MonoBehaviour
 			GarageTextScript.speed = 20;
 			GarageTextScript.handeling = 25;
 			GarageTextScript.breaking = 25;
-			color_count = 42;
+			selectedCarColorNo = 42;
 			if ((int)purchasedCarColorArray.GetValue (3) == 44) 
 			{
 				buLock.enabled = false;
@@ -384,7 +384,7 @@ public class GarageScript : MonoBehaviour
 			{
 				pLock.enabled = true;
 			}
-			color_count = 32;
+			selectedCarColorNo = 32;
 		}
 		else if(selectedCarNo == 2)
 		{
@@ -420,7 +420,7 @@ public class GarageScript : MonoBehaviour
 			{
 				pLock.enabled = true;
 			}
-			color_count = 23;
+			selectedCarColorNo = 23;
 		}
 		else if(selectedCarNo == 1)
 		{
@@ -456,7 +456,7 @@ public class GarageScript : MonoBehaviour
 			{
 				pLock.enabled = true;
 			}
-			color_count = 11;
+			selectedCarColorNo = 11;
 			// Red on Previous marks the first car.
 			Image nxtb =previousButton.GetComponent<Image>();
 			nxtb.color = Color.red;
@@ -471,22 +471,22 @@ public class GarageScript : MonoBehaviour
 		if(car1.activeInHierarchy)
 		{
 			car1.GetComponent<Renderer> ().material.mainTexture = c1_r_texture;
-			color_count = 11;
+			selectedCarColorNo = 11;
 		}
 		else if(car2.activeInHierarchy)
 		{
 			car2.GetComponent<Renderer> ().material.mainTexture = c2_r_texture;
-			color_count = 21;
+			selectedCarColorNo = 21;
 		}
 		else if(car3.activeInHierarchy)
 		{
 			car3.GetComponent<Renderer> ().material.mainTexture = c3_r_texture;
-			color_count = 31;
+			selectedCarColorNo = 31;
 		}
 		else if(car4.activeInHierarchy)
 		{
 			car4.GetComponent<Renderer> ().material.mainTexture = c4_r_texture;
-			color_count = 41;
+			selectedCarColorNo = 41;
 		}
 	}
 	public void OnYColorClick()
@@ -494,22 +494,22 @@ public class GarageScript : MonoBehaviour
 		if(car1.activeInHierarchy)
 		{
 			car1.GetComponent<Renderer> ().material.mainTexture = c1_y_texture;
-			color_count =12;
+			selectedCarColorNo =12;
 		}
 		else if(car2.activeInHierarchy)
 		{
 			car2.GetComponent<Renderer> ().material.mainTexture = c2_y_texture;
-			color_count=22;
+			selectedCarColorNo=22;
 		}
 		else if(car3.activeInHierarchy)
 		{
 			car3.GetComponent<Renderer> ().material.mainTexture = c3_y_texture;
-			color_count=32;
+			selectedCarColorNo=32;
 		}
 		else if(car4.activeInHierarchy)
 		{
 			car4.GetComponent<Renderer> ().material.mainTexture = c4_y_texture;
-			color_count=42;
+			selectedCarColorNo=42;
 		}
 	}
 	public void OnGColorClick()
@@ -517,22 +517,22 @@ public class GarageScript : MonoBehaviour
 		if(car1.activeInHierarchy)
 		{
 			car1.GetComponent<Renderer> ().material.mainTexture = c1_g_texture;
-			color_count=13;
+			selectedCarColorNo=13;
 		}
 		else if(car2.activeInHierarchy)
 		{
 			car2.GetComponent<Renderer> ().material.mainTexture = c2_g_texture;
-			color_count=23;
+			selectedCarColorNo=23;
 		}
 		else if(car3.activeInHierarchy)
 		{
 			car3.GetComponent<Renderer> ().material.mainTexture = c3_g_texture;
-			color_count=33;
+			selectedCarColorNo=33;
 		}
 		else if(car4.activeInHierarchy)
 		{
 			car4.GetComponent<Renderer> ().material.mainTexture = c4_g_texture;
-			color_count =43;
+			selectedCarColorNo =43;
 		}
 	}
 	/// <summary>
@@ -546,7 +546,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (0) == 14) 
 			{
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_b_texture;
-				color_count =14;
+				selectedCarColorNo =14;
 			}
 			else 
 			{
@@ -567,7 +567,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (1) == 24) 
 			{
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_b_texture;
-				color_count =24;
+				selectedCarColorNo =24;
 			}
 			else 
 			{
@@ -583,7 +583,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (2) == 34) 
 			{
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_b_texture;
-				color_count = 34;
+				selectedCarColorNo = 34;
 			}
 			else 
 			{
@@ -599,7 +599,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (3) == 44) 
 			{
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_b_texture;
-				color_count=44;
+				selectedCarColorNo=44;
 			}
 			else 
 			{
@@ -643,73 +643,73 @@ public class GarageScript : MonoBehaviour
 			{
 				purchasedCarColorArray [0] = cc;
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_b_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 15) 
 			{
 				purchasedCarColorArray [4] = cc;
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_blk_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 16) 
 			{
 				purchasedCarColorArray [8] = cc;
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_p_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 24) 
 			{
 				purchasedCarColorArray [1] = cc;
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_b_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 25) 
 			{
 				purchasedCarColorArray [5] = cc;
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_blk_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 26) 
 			{
 				purchasedCarColorArray [9] = cc;
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_p_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 34) 
 			{
 				purchasedCarColorArray [2] = cc;
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_b_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 35) 
 			{
 				purchasedCarColorArray [6] = cc;
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_blk_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 36) 
 			{
 				purchasedCarColorArray [10] = cc;
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_p_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 44) 
 			{
 				purchasedCarColorArray [3] = cc;
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_b_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 45) 
 			{
 				purchasedCarColorArray [7] = cc;
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_blk_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			else if (cc == 46) 
 			{
 				purchasedCarColorArray [11] = cc;
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_p_texture;
-				color_count=cc;
+				selectedCarColorNo=cc;
 			}
 			// The whole array is written back under the same key that Start and Update read.
 			PlayerPrefsX.SetIntArray ("PurchasedCarColorArray", purchasedCarColorArray); 
@@ -850,7 +850,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (4) == 15) 
 			{
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_blk_texture;
-				color_count =15;
+				selectedCarColorNo =15;
 			}
 			else 
 			{
@@ -866,7 +866,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (5) == 25) 
 			{
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_blk_texture;
-				color_count =25;
+				selectedCarColorNo =25;
 			}
 			else 
 			{
@@ -882,7 +882,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (6) == 35) 
 			{
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_blk_texture;
-				color_count=35;
+				selectedCarColorNo=35;
 			}
 			else 
 			{
@@ -898,7 +898,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (7) == 45) 
 			{
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_blk_texture;
-				color_count=45;
+				selectedCarColorNo=45;
 			}
 			else 
 			{
@@ -920,7 +920,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (8) == 16) 
 			{
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_p_texture;
-				color_count=16;
+				selectedCarColorNo=16;
 			}
 			else 
 			{
@@ -936,7 +936,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (9) == 26) 
 			{
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_p_texture;
-				color_count=26;
+				selectedCarColorNo=26;
 			}
 			else 
 			{
@@ -952,7 +952,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (10) == 36) 
 			{
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_p_texture;
-				color_count=36;
+				selectedCarColorNo=36;
 			}
 			else 
 			{
@@ -968,7 +968,7 @@ public class GarageScript : MonoBehaviour
 			if ((int)purchasedCarColorArray.GetValue (11) == 46) 
 			{
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_p_texture;
-				color_count=46;
+				selectedCarColorNo=46;
 			}
 			else 
 			{

@@ -54,14 +54,14 @@ public class GarageTests : Play
 		ToGarage();
 		Click("GarageScript.OnYColorClick");
 		Assert.Equal("c1_y", Texture("Car1"));
-		Assert.Equal(12, GarageScript.color_count);
+		Assert.Equal(12, GarageScript.selectedCarColorNo);
 		Click("GarageScript.OnNextClick");
 		Click("GarageScript.OnGColorClick");
 		Assert.Equal("c2_g", Texture("Car2"));
-		Assert.Equal(23, GarageScript.color_count);
+		Assert.Equal(23, GarageScript.selectedCarColorNo);
 		Click("GarageScript.OnRColorClick");
 		Assert.Equal("c2_r", Texture("Car2"));
-		Assert.Equal(21, GarageScript.color_count);
+		Assert.Equal(21, GarageScript.selectedCarColorNo);
 	}
 
 	[Fact]
@@ -75,7 +75,7 @@ public class GarageTests : Play
 		Assert.False(Shown("PurchasePanel"));
 		Assert.Equal(500, Pref("CashCount"));
 		Assert.Equal("c1_b", Texture("Car1"));
-		Assert.Equal(14, GarageScript.color_count);
+		Assert.Equal(14, GarageScript.selectedCarColorNo);
 		Assert.Equal("open,locked,locked", Locks());
 
 		Click("GarageScript.OnBlackColorClick");

@@ -54,7 +54,7 @@ public class GarageScript : MonoBehaviour
 	public GameObject purpleLockButton;
 	public GameObject purchasePanel;
 	public GameObject purchasePanel2;
-	public static int cc =1;
+	public static int pendingCarColorNo =1;
 	int cashFromPrefs;
 	Text purchasePanelText;
 	Image buLock;
@@ -537,7 +537,7 @@ public class GarageScript : MonoBehaviour
 	}
 	/// <summary>
 	/// Blue, black and purple are paid colours. If the slot holds the code, the texture is applied.
-	/// Otherwise the code is parked in cc and the purchase panel opens.
+	/// Otherwise the code is parked in pendingCarColorNo and the purchase panel opens.
 	/// </summary>
 	public void OnBColorClick()
 	{
@@ -550,9 +550,9 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				// cc is static and carries the pending colour code to PurchaseCarColor when Buy
-				// Now is pressed.
-				cc = 14;
+				// pendingCarColorNo is static and carries the pending colour code to
+				// PurchaseCarColor when Buy Now is pressed.
+				pendingCarColorNo = 14;
 				purchasePanel.SetActive (true);
 				// Find only returns active objects, so the panel must be activated before the text
 				// is looked up.
@@ -571,7 +571,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 24;
+				pendingCarColorNo = 24;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -587,7 +587,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 34;
+				pendingCarColorNo = 34;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -603,7 +603,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 44;
+				pendingCarColorNo = 44;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -625,8 +625,8 @@ public class GarageScript : MonoBehaviour
 		buyCashPanel.SetActive (true);
 	}
 	/// <summary>
-	/// Charges 3000 cash for the colour in cc. It stores the code in its slot, applies the texture,
-	/// saves, then refreshes the lock icons of the active car.
+	/// Charges 3000 cash for the colour in pendingCarColorNo. It stores the code in its slot,
+	/// applies the texture, saves, then refreshes the lock icons of the active car.
 	/// </summary>
 	void PurchaseCarColor()
 	{
@@ -639,77 +639,77 @@ public class GarageScript : MonoBehaviour
 			PlayerPrefs.SetInt ("CashCount", tempCash);
 			// Each code maps to one slot. For example, code 25 (car 2, black) goes to index 5,
 			// which is 4 plus the car number minus 1.
-			if (cc == 14) 
+			if (pendingCarColorNo == 14) 
 			{
-				purchasedCarColorArray [0] = cc;
+				purchasedCarColorArray [0] = pendingCarColorNo;
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_b_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 15) 
+			else if (pendingCarColorNo == 15) 
 			{
-				purchasedCarColorArray [4] = cc;
+				purchasedCarColorArray [4] = pendingCarColorNo;
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_blk_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 16) 
+			else if (pendingCarColorNo == 16) 
 			{
-				purchasedCarColorArray [8] = cc;
+				purchasedCarColorArray [8] = pendingCarColorNo;
 				car1.GetComponent<Renderer> ().material.mainTexture = c1_p_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 24) 
+			else if (pendingCarColorNo == 24) 
 			{
-				purchasedCarColorArray [1] = cc;
+				purchasedCarColorArray [1] = pendingCarColorNo;
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_b_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 25) 
+			else if (pendingCarColorNo == 25) 
 			{
-				purchasedCarColorArray [5] = cc;
+				purchasedCarColorArray [5] = pendingCarColorNo;
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_blk_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 26) 
+			else if (pendingCarColorNo == 26) 
 			{
-				purchasedCarColorArray [9] = cc;
+				purchasedCarColorArray [9] = pendingCarColorNo;
 				car2.GetComponent<Renderer> ().material.mainTexture = c2_p_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 34) 
+			else if (pendingCarColorNo == 34) 
 			{
-				purchasedCarColorArray [2] = cc;
+				purchasedCarColorArray [2] = pendingCarColorNo;
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_b_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 35) 
+			else if (pendingCarColorNo == 35) 
 			{
-				purchasedCarColorArray [6] = cc;
+				purchasedCarColorArray [6] = pendingCarColorNo;
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_blk_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 36) 
+			else if (pendingCarColorNo == 36) 
 			{
-				purchasedCarColorArray [10] = cc;
+				purchasedCarColorArray [10] = pendingCarColorNo;
 				car3.GetComponent<Renderer> ().material.mainTexture = c3_p_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 44) 
+			else if (pendingCarColorNo == 44) 
 			{
-				purchasedCarColorArray [3] = cc;
+				purchasedCarColorArray [3] = pendingCarColorNo;
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_b_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 45) 
+			else if (pendingCarColorNo == 45) 
 			{
-				purchasedCarColorArray [7] = cc;
+				purchasedCarColorArray [7] = pendingCarColorNo;
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_blk_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
-			else if (cc == 46) 
+			else if (pendingCarColorNo == 46) 
 			{
-				purchasedCarColorArray [11] = cc;
+				purchasedCarColorArray [11] = pendingCarColorNo;
 				car4.GetComponent<Renderer> ().material.mainTexture = c4_p_texture;
-				selectedCarColorNo=cc;
+				selectedCarColorNo=pendingCarColorNo;
 			}
 			// The whole array is written back under the same key that Start and Update read.
 			PlayerPrefsX.SetIntArray ("PurchasedCarColorArray", purchasedCarColorArray); 
@@ -854,7 +854,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 15;
+				pendingCarColorNo = 15;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -870,7 +870,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 25;
+				pendingCarColorNo = 25;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -886,7 +886,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 35;
+				pendingCarColorNo = 35;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -902,7 +902,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 45;
+				pendingCarColorNo = 45;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -924,7 +924,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 16;
+				pendingCarColorNo = 16;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -940,7 +940,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 26;
+				pendingCarColorNo = 26;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -956,7 +956,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 36;
+				pendingCarColorNo = 36;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();
@@ -972,7 +972,7 @@ public class GarageScript : MonoBehaviour
 			}
 			else 
 			{
-				cc = 46;
+				pendingCarColorNo = 46;
 				purchasePanel.SetActive (true);
 				GameObject purchasePanelTextObj = GameObject.Find ("PurchasePanelText");
 				purchasePanelText = purchasePanelTextObj.GetComponent<Text> ();

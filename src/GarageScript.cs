@@ -169,8 +169,8 @@ public class GarageScript : MonoBehaviour
 	public void OnNextClick()
 	{
 		// Leaving car 1 means Previous is usable again, so its red marker is cleared.
-		Image nextb =previousButton.GetComponent<Image>();
-		nextb.color = Color.white;
+		Image prevb =previousButton.GetComponent<Image>();
+		prevb.color = Color.white;
 		if (selectedCarNo == 1) 
 		{
 			selectedCarNo++;
@@ -458,8 +458,8 @@ public class GarageScript : MonoBehaviour
 			}
 			selectedCarColorNo = 11;
 			// Red on Previous marks the first car.
-			Image nxtb =previousButton.GetComponent<Image>();
-			nxtb.color = Color.red;
+			Image prevb =previousButton.GetComponent<Image>();
+			prevb.color = Color.red;
 		}
 	}
 	/// <summary>

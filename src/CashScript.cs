@@ -12,9 +12,9 @@ public class CashScript: MonoBehaviour {
 	
 	void Start () {
 		int cash = PlayerPrefs.GetInt("CashCount");
-		GameObject highScoreGO = GameObject.Find("CashCountText");
-		if(highScoreGO != null){
-			text1 = highScoreGO.GetComponent<Text>();
+		GameObject cashCountTextGO = GameObject.Find("CashCountText");
+		if(cashCountTextGO != null){
+			text1 = cashCountTextGO.GetComponent<Text>();
 			text1.text = "Cash: " + cash.ToString();
 		}
 

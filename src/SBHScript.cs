@@ -131,16 +131,16 @@ public class SBHScript : MonoBehaviour
 
     public void OnSoundOnClick()
     {
-        Button soundffObject = soundonButton.GetComponent<Button>();
+        Button soundObject = soundonButton.GetComponent<Button>();
 
         if (PlayerPrefs.GetInt("SoundOn") == 1)
         {
-            soundffObject.image.overrideSprite = on;
+            soundObject.image.overrideSprite = on;
             PlayerPrefs.SetInt("SoundOn", 0);
         }
         else if (PlayerPrefs.GetInt("SoundOn") == 0)
         {
-            soundffObject.image.overrideSprite = off;
+            soundObject.image.overrideSprite = off;
             PlayerPrefs.SetInt("SoundOn", 1);
         }
     }

@@ -426,7 +426,7 @@ public class CarAccelScript: MonoBehaviour {
     	if(collidedObst != null){
 			Vector3 pos = collidedObst.transform.position;
 			// In location 3 obstacles respawn at z 160; everywhere else they respawn at 145.
-			if(GameModeScript.locationCount == 3){
+			if(GameModeScript.selectedLocationNo == 3){
 				pos.z = 160.0f;
 			}else{
 				pos.z = 145.0f;
@@ -461,7 +461,7 @@ public class CarAccelScript: MonoBehaviour {
     	if(collidedObstacle_withBreak != null){
     		collidedObstacle_withBreak.SetActive(true);
     		Vector3 pos = collidedObstacle_withBreak.transform.position;
-    		if(GameModeScript.locationCount == 3){
+    		if(GameModeScript.selectedLocationNo == 3){
     			pos.z = 160.0f;
     		}else{
     			pos.z = 145.0f;

@@ -14,7 +14,7 @@ public class EnvironmentControlScript: MonoBehaviour {
 
 	
 	void Start () {
-		selectedGameMode = GameModeScript.locationCount;
+		selectedGameMode = GameModeScript.selectedLocationNo;
 
 		if(selectedGameMode == 1) {
 			suburbEnvironment.SetActive(true);

@@ -84,13 +84,13 @@ public class GameControl: MonoBehaviour {
 			LevelTextScript.scoreText = score/15;
 		}
 
-		if(GameModeScript.locationCount == 2){
+		if(GameModeScript.selectedLocationNo == 2){
 			float offset1 = Time.timeSinceLevelLoad/1.5f;
 			// Keeping the offset in the range 0 to 1 stops the float from growing in long runs.
 			// The divisor sets the scroll period per location.
 			offset1 = offset1 % 1;
 			renderer.material.mainTextureOffset = new Vector2(0, offset1);
-		}else if(GameModeScript.locationCount == 4){
+		}else if(GameModeScript.selectedLocationNo == 4){
 			float offset1 = Time.timeSinceLevelLoad/2.5f;
 			offset1 = offset1 % 1;
 			renderer.material.mainTextureOffset = new Vector2(0, offset1);

@@ -12,7 +12,7 @@ public class GameModeScript : MonoBehaviour {
     /// Selected track id read by other scripts: 1 suburb, 2 desert, 3 snowy, 4 night.
     /// OnPurchaseClick relies on 3 and 4 to pick price and flag.
     /// </summary>
-    public static int locationCount = 1;
+    public static int selectedLocationNo = 1;
     public GameObject purchasePanel;
     public GameObject purchasePanel2;
     
@@ -89,19 +89,19 @@ public class GameModeScript : MonoBehaviour {
 
     public void OnSuburbClick()
     {
-        locationCount = 1;
+        selectedLocationNo = 1;
         loadingImage.SetActive(true);
         StartCoroutine (LoadLevelwithBar (3));
     }
 
     public void OnSnowyClick()
     {
-        locationCount = 3;
+        selectedLocationNo = 3;
         int snowPurchased = PlayerPrefs.GetInt("SnowPurchased");
         if(snowPurchased == 1){
             loadingImage.SetActive(true);
             // Both unlocked tracks load build index 3; the chosen track is told apart only by
-            // locationCount.
+            // selectedLocationNo.
             StartCoroutine (LoadLevelwithBar (3));
         }
         else{
@@ -116,14 +116,14 @@ public class GameModeScript : MonoBehaviour {
 
     public void OnDesertClick()
     {
-        locationCount = 2;
+        selectedLocationNo = 2;
         loadingImage.SetActive(true);
         StartCoroutine (LoadLevelwithBar (3));
     }
 
     public void OnNightClick()
     {
-        locationCount = 4;
+        selectedLocationNo = 4;
         int nightPurchased = PlayerPrefs.GetInt("NightPurchased");
         if(nightPurchased == 1){
             loadingImage.SetActive(true);
@@ -152,12 +152,12 @@ public class GameModeScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Acts on whichever locked track was clicked last, via locationCount; any other value does
-    /// nothing.
+    /// Acts on whichever locked track was clicked last, via selectedLocationNo; any other value
+    /// does nothing.
     /// </summary>
     public void OnPurchaseClick()
     {
-        if(locationCount == 3)
+        if(selectedLocationNo == 3)
         {
             if(cashFromPrefs >= 10000)
             {
@@ -182,7 +182,7 @@ public class GameModeScript : MonoBehaviour {
             }
         }
 
-        else if(locationCount == 4)
+        else if(selectedLocationNo == 4)
         {
             if(cashFromPrefs >= 15000)
             {

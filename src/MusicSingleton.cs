@@ -16,7 +16,7 @@ public class MusicSingleton : MonoBehaviour {
 	public AudioClip musicLevel1;
 
 	/*Private attributes*/
-	private int c;
+	private int clipStarted;
 	private int loadedLevel;
 
 	/***************************************************************************
@@ -55,12 +55,12 @@ public class MusicSingleton : MonoBehaviour {
 			audio.Pause();
 			// Resetting the flag makes the next unmuted frame pick a clip for the current scene
 			// and restart it.
-			c = 0;
+			clipStarted = 0;
 			//Sound is on
 		} else {
 
 			//First time
-			if(c == 0){
+			if(clipStarted == 0){
 				//If in game, play the level theme
 				if(loadedLevel == 3){
 					audio.clip = musicLevel1;
@@ -70,7 +70,7 @@ public class MusicSingleton : MonoBehaviour {
 				}
 				audio.Play ();
 				// Nonzero means the clip was started, so later frames leave playback alone.
-				c++;
+				clipStarted++;
 
 			} else {
 
